@@ -73,7 +73,7 @@ namespace BlockemsData
                         break;
                     case 's':
                         MapObjectData sceneData = new MapObjectData { Name = curLine[1], Pos = new Vector3(float.Parse(curLine[2], culture), float.Parse(curLine[3], culture), float.Parse(curLine[4], culture)) };
-                        mapData.BlockData.Add(sceneData);
+                        mapData.SceneData.Add(sceneData);
                         break;
                     case 'c':
                         mapData.PlayerPos = new Vector3(float.Parse(curLine[1], culture), float.Parse(curLine[2], culture), float.Parse(curLine[3], culture));

@@ -23,8 +23,6 @@ namespace Blockems
         public static void Load()
         {
             DataStore.Load(Content, GraphicsDevice);
-            UnlockedLevel = 1;
-            SoundOn = true;
             using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
             {
                 if (!store.FileExists(ProgressFile))

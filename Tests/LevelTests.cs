@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BlockemsData;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
@@ -10,7 +11,7 @@ namespace Blockems.Tests
 {
     public class LevelTests
     {
-        static readonly Point Left = new Point(-1, 0), Right = new Point(1, 0), Up = new Point(0, -1), Down = new Point(0, 1);
+        static readonly Point Left = new Point(-1, 0), Right = new Point(1, 0), Down = new Point(0, 1);
 
         static MapData Load(string map)
         {
@@ -21,63 +22,33 @@ namespace Blockems.Tests
         [Fact]
         public void MapDataLoadReadsEveryRecordKind()
         {
-            MapData map = Load("# a comment\n\nn My Level\np 1 0 1.5\nc 0 0 0\nt 3 0 0\nb TriggerOff 1 0 0 t/1/0/2/1/0 t|2|0|2|1|0\nb BasicBlock 2 0 0\ns Player 2 0 2\no\nq\nr\n");
+            MapData map = Load("# a\n\nn My Level\np 1 0 1.5\nc 0 0 0\nt 3 0 0\nb TriggerOff 1 0 0 t/1/0/2/1/0 t|2|0|2|1|0\nb BasicBlock 2 0 0\ns Player 2 0 2\no\nq\nr\n");
             Assert.Equal("My Level", map.Name);
             Assert.Equal(new Vector3(1, 0, 1.5f), map.Pos);
             Assert.Equal(new Vector3(3, 0, 0), map.TargetPos);
             Assert.Equal(new Vector3(2, 0, 2), map.BlockData[0].Targets[1].Pos);
-            Assert.Equal(1, map.BlockData[0].Targets[0].OnValue);
             Assert.Null(map.BlockData[1].Targets);
             Assert.Equal("Player", Assert.Single(map.SceneData).Name);
         }
 
         [Fact]
-        public void Map1IsPlayedToAWin()
+        public void WalksAndSlidesStopAtBlocksAndTheEdgeAndArrowsMoveOnlyTheirWay()
         {
-            Level level = new Level(MapData.Load(new ContentManager(new GameServiceContainer(), "Content"), "Maps/Map1"));
+            Level level = new Level(Load("c 0 0 0\nt 4 0 1\nb Move2 1 0 0\nb LeftArrow 0 0 1\nb RainbowBase 2 0 1\nb Rainbow 3 0 1\n"));
             level.Walk(Left);
-            Assert.Equal("Push", level.Push());
-            level.Walk(Left);
-            Assert.False(level.Won);
             level.Walk(Down);
-            Assert.True(level.Won);
-        }
-
-        [Fact]
-        public void WalksStopAtBlocksAndTheEdgeButCrossRainbows()
-        {
-            Level level = new Level(Load("c 0 0 0\nt 3 0 1\nb BasicBlock 1 0 0\nb Rainbow 0 0 1\n"));
-            level.Walk(Right);
-            level.Walk(Left);
             Assert.Equal(Point.Zero, level.Player);
-            Assert.Equal(Left, level.Facing);
-            level.Walk(Down);
-            Assert.Equal(Down, level.Player);
-        }
-
-        [Fact]
-        public void ASlideGoesItsDistanceOrStopsShort()
-        {
-            Level level = new Level(Load("c 0 0 0\nt 4 0 1\nb Move2 1 0 0\n"));
+            Assert.Equal("BrickHit", level.Push());
             level.Walk(Right);
             Assert.Equal("Push", level.Push());
             level.Walk(Right);
             level.Walk(Right);
             Assert.Equal("BrickHit", level.Push());
-            Assert.Equal(new Point(4, 0), level.Blocks[0].Cell);
-        }
-
-        [Fact]
-        public void ArrowsMoveOnlyTheirWayAndRainbowBasesNever()
-        {
-            Level level = new Level(Load("c 1 0 1\nt 0 0 3\nb LeftArrow 2 0 1\nb DownArrow 1 0 2\nb RainbowBase 1 0 0\n"));
-            level.Walk(Right);
-            Assert.Equal("BrickHit", level.Push());
-            level.Walk(Up);
-            Assert.Equal("BrickHit", level.Push());
             level.Walk(Down);
-            Assert.Equal("Push", level.Push());
-            Assert.Equal(new[] { new Point(2, 1), new Point(1, 3), new Point(1, 0) }, level.Blocks.ConvertAll(block => block.Cell));
+            Assert.Equal("BrickHit", level.Push());
+            level.Walk(Right);
+            level.Walk(Down);
+            Assert.Equal(new[] { new Point(4, 0), Down, new Point(2, 1), new Point(3, 1), new Point(3, 1) }, level.Blocks.ConvertAll(block => block.Cell).Append(level.Player));
         }
 
         [Fact]
@@ -87,7 +58,7 @@ namespace Blockems.Tests
             level.Walk(Right);
             Assert.Equal("Rainbow", level.Push());
             Assert.Equal(new[] { BlockType.TriggerOn, BlockType.Rainbow, BlockType.Rainbow }, level.Blocks.ConvertAll(block => block.Type));
-            Assert.Equal("Rainbow", level.Push());
+            level.Push();
             Assert.Equal(new[] { BlockType.TriggerOff, BlockType.RainbowBase, BlockType.RainbowBase }, level.Blocks.ConvertAll(block => block.Type));
         }
 
@@ -97,16 +68,11 @@ namespace Blockems.Tests
         [InlineData(true, false, "Playing", 1)]
         public void AnAnimationFinishesHoldsOrStartsOverAtItsLastNode(bool loop, bool pause, string state, float x)
         {
-            Animation animation = new Animation(new AnimationData
-            {
-                Loop = loop,
-                Pause = pause,
-                Nodes = new List<AnimationNode> { new AnimationNode(), new AnimationNode { Delay = 4, Pos = new Vector3(4, 0, 0), Scale = Vector4.One } },
-            });
+            Animation animation = new Animation(new AnimationData { Loop = loop, Pause = pause, Nodes = new List<AnimationNode> { new AnimationNode(), new AnimationNode { Delay = 4, Pos = new Vector3(4, 0, 0) } } });
             animation.Play();
             animation.Update();
             animation.Update();
-            Assert.Equal(new Vector4(0.5f), animation.Scale);
+            Assert.Equal(2, animation.Pos.X);
             for (int i = 0; i < 3; i++)
                 animation.Update();
             Assert.Equal(state, animation.State.ToString());

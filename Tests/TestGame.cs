@@ -12,8 +12,7 @@ using Microsoft.Xna.Framework.Input.Touch;
 namespace Blockems.Tests
 {
     /// <summary>
-    /// Starts one Game1 on a thread of its own, the thread of its graphics device, and runs the
-    /// tests' steps there.
+    /// Runs one Game1 and the tests' steps on the thread of its graphics device.
     /// </summary>
     static class TestGame
     {
@@ -49,9 +48,21 @@ namespace Blockems.Tests
                 game.RunOneFrame();
         }
 
+        public static T Show<T>(T screen) where T : GameScreen
+        {
+            LoadingScreen.Load(Screens, false, screen);
+            Frames(45);
+            return screen;
+        }
+
         public static TouchCollection Touch(TouchLocationState state, Point at)
         {
             return new TouchCollection(new[] { new TouchLocation(0, state, at.ToVector2()) });
+        }
+
+        public static void Tap(Point at)
+        {
+            Screens.Touches = Touch(TouchLocationState.Pressed, at);
         }
     }
 }

@@ -4,8 +4,8 @@ using Microsoft.Xna.Framework;
 namespace Blockems
 {
     /// <summary>
-    /// Plays an AnimationData, one Update a frame. Each node is reached Delay frames after the one
-    /// before, and Pos, Rot and Scale are interpolated in between.
+    /// Plays an AnimationData, one Update a frame. Each node comes Delay frames after the one
+    /// before. At the last node, Loop starts over, Pause holds, and otherwise it is Finished.
     /// </summary>
     class Animation
     {
@@ -27,10 +27,6 @@ namespace Blockems
             Set(Data.Nodes[0], Data.Nodes[0], 0);
         }
 
-        /// <summary>
-        /// At the last node, Loop starts over, Pause holds it as Paused, and otherwise the
-        /// animation is Finished.
-        /// </summary>
         public void Update()
         {
             if (State != AnimationState.Playing)

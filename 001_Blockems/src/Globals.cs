@@ -23,26 +23,20 @@ namespace Blockems
         public static void Load()
         {
             DataStore.Load(Content, GraphicsDevice);
-            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
-            {
-                if (!store.FileExists(ProgressFile))
-                    return;
-                using (StreamReader reader = new StreamReader(store.OpenFile(ProgressFile, FileMode.Open)))
-                {
-                    UnlockedLevel = int.Parse(reader.ReadLine());
-                    SoundOn = bool.Parse(reader.ReadLine());
-                }
-            }
+            using IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
+            if (!store.FileExists(ProgressFile))
+                return;
+            using StreamReader reader = new StreamReader(store.OpenFile(ProgressFile, FileMode.Open));
+            UnlockedLevel = int.Parse(reader.ReadLine());
+            SoundOn = bool.Parse(reader.ReadLine());
         }
 
         public static void Save()
         {
-            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
-            using (StreamWriter writer = new StreamWriter(store.CreateFile(ProgressFile)))
-            {
-                writer.WriteLine(UnlockedLevel);
-                writer.WriteLine(SoundOn);
-            }
+            using IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
+            using StreamWriter writer = new StreamWriter(store.CreateFile(ProgressFile));
+            writer.WriteLine(UnlockedLevel);
+            writer.WriteLine(SoundOn);
         }
 
         /// <summary>
@@ -57,8 +51,7 @@ namespace Blockems
                 DataStore.Sounds[name].Play();
                 return;
             }
-            if (music != null)
-                music.Dispose();
+            music?.Dispose();
             music = DataStore.Sounds[name].CreateInstance();
             music.IsLooped = true;
             music.Play();
@@ -71,8 +64,8 @@ namespace Blockems
                 if (music == null || music.State == SoundState.Stopped)
                     PlaySound("Music", SoundType.Music);
             }
-            else if (music != null)
-                music.Stop();
+            else
+                music?.Stop();
         }
     }
 }

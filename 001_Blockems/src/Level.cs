@@ -18,6 +18,7 @@ namespace Blockems
     /// </summary>
     class Level
     {
+        static readonly Point[] ArrowSteps = { new Point(-1, 0), new Point(1, 0), new Point(0, -1), new Point(0, 1) };
         public List<Block> Blocks = new List<Block>();
         public Point Player, Target, Facing = new Point(0, 1);
         public Rectangle Bounds;
@@ -45,9 +46,6 @@ namespace Blockems
             return Blocks.Find(block => block.Cell == cell);
         }
 
-        /// <summary>
-        /// Faces a unit step on X or Z, and takes it onto an empty cell or a Rainbow.
-        /// </summary>
         public void Walk(Point direction)
         {
             Facing = direction;
@@ -59,7 +57,7 @@ namespace Blockems
         }
 
         /// <summary>
-        /// Acts on the faced block, and gives the name of the sound that makes, or null.
+        /// Acts on the faced block, and gives the name of its sound, or null.
         /// </summary>
         public string Push()
         {
@@ -79,21 +77,14 @@ namespace Blockems
                 }
                 return "Rainbow";
             }
-            Point arrow = block.Type switch
-            {
-                BlockType.LeftArrow => new Point(-1, 0),
-                BlockType.RightArrow => new Point(1, 0),
-                BlockType.UpArrow => new Point(0, -1),
-                BlockType.DownArrow => new Point(0, 1),
-                _ => Facing,
-            };
             int distance = block.Type switch
             {
                 BlockType.RainbowBase or BlockType.Rainbow => 0,
                 BlockType.Move2 => 2,
                 BlockType.Move3 => 3,
                 BlockType.Move5 => 5,
-                _ => arrow == Facing ? 1 : 0,
+                BlockType.BasicBlock => 1,
+                _ => ArrowSteps[block.Type - BlockType.LeftArrow] == Facing ? 1 : 0,
             };
             int moved = 0;
             for (; moved < distance && Bounds.Contains(block.Cell + Facing) && BlockAt(block.Cell + Facing) == null; moved++)

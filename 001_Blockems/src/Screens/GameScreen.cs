@@ -4,8 +4,7 @@ using Microsoft.Xna.Framework;
 namespace Blockems.Screens
 {
     /// <summary>
-    /// A layer of the game. Its transition position runs from 1 (off) to 0 (on), and its fade
-    /// follows.
+    /// A layer of the game. Its transition position runs from 1 (off) to 0 (on).
     /// </summary>
     abstract class GameScreen
     {
@@ -30,7 +29,7 @@ namespace Blockems.Screens
         {
             bool off = IsExiting || coveredByOtherScreen;
             TimeSpan time = off ? TransitionOffTime : TransitionOnTime;
-            float delta = time == TimeSpan.Zero ? 1 : (float)(gameTime.ElapsedGameTime.TotalMilliseconds / time.TotalMilliseconds);
+            float delta = (float)(gameTime.ElapsedGameTime.TotalMilliseconds / time.TotalMilliseconds);
             TransitionPosition = MathHelper.Clamp(TransitionPosition + (off ? delta : -delta), 0, 1);
             if (off)
                 State = TransitionPosition < 1 ? ScreenState.TransitionOff : IsExiting ? ScreenState.Exited : ScreenState.Hidden;

@@ -4,8 +4,7 @@ using Microsoft.Xna.Framework;
 namespace Blockems.Screens
 {
     /// <summary>
-    /// Sends every screen off. Once it has been drawn alone, it adds the screens to load and
-    /// leaves, so that "Loading..." shows during a slow load.
+    /// Sends every screen off. Once drawn alone, it adds the screens to load and leaves.
     /// </summary>
     class LoadingScreen : GameScreen
     {
@@ -34,7 +33,6 @@ namespace Blockems.Screens
             ScreenManager.RemoveScreen(this);
             foreach (GameScreen screen in screensToLoad)
                 ScreenManager.AddScreen(screen);
-            ScreenManager.Game.ResetElapsedTime();
         }
 
         public override void Draw(GameTime gameTime)

@@ -5,8 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 namespace Blockems.Screens
 {
     /// <summary>
-    /// The 24 levels as numbered tiles, locked above the highest unlocked level, and the sound
-    /// toggle. Back exits the game.
+    /// The 24 levels, locked above the highest unlocked one, and the sound toggle.
     /// </summary>
     class MenuScreen : GameScreen
     {
@@ -26,6 +25,9 @@ namespace Blockems.Screens
         {
             if (ScreenManager.BackPressed)
                 ScreenManager.Game.Exit();
+            for (int level = 1; level <= Globals.UnlockedLevel; level++)
+                if (ScreenManager.Tapped(Tile(level)))
+                    LoadingScreen.Load(ScreenManager, true, new GameplayScreen(ScreenManager, level));
             if (!ScreenManager.Tapped(SoundToggle))
                 return;
             Globals.SoundOn = !Globals.SoundOn;
@@ -42,10 +44,8 @@ namespace Blockems.Screens
             for (int level = 1; level <= 24; level++)
             {
                 Rectangle tile = Tile(level);
-                spriteBatch.Draw(DataStore.Textures["LevelSelection"], tile, color);
+                spriteBatch.Draw(DataStore.Textures[level > Globals.UnlockedLevel ? "Lock" : "LevelSelection"], tile, color);
                 spriteBatch.DrawString(font, level.ToString(), tile.Center.ToVector2() - font.MeasureString(level.ToString()) / 2, Color.Black * TransitionAlpha);
-                if (level > Globals.UnlockedLevel)
-                    spriteBatch.Draw(DataStore.Textures["Lock"], new Rectangle(tile.Right - 32, tile.Bottom - 32, 32, 32), color);
             }
             spriteBatch.Draw(DataStore.EmptyTexture, SoundToggle, Color.Gray * TransitionAlpha);
             if (!Globals.SoundOn)

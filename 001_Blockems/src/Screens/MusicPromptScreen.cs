@@ -1,12 +1,12 @@
 using BlockemsData;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Media;
 
 namespace Blockems.Screens
 {
     /// <summary>
-    /// Yes stops the user's music and turns the game's sound on. No keeps the user's music and
-    /// turns it off. Either goes on to the menu.
+    /// Yes stops the user's music and turns sound on, No turns sound off.
     /// </summary>
     class MusicPromptScreen : GameScreen
     {
@@ -30,11 +30,12 @@ namespace Blockems.Screens
 
         public override void Draw(GameTime gameTime)
         {
-            ScreenManager.SpriteBatch.Begin();
-            ScreenManager.SpriteBatch.Draw(DataStore.Textures["Prompt"], Globals.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
-            ScreenManager.SpriteBatch.DrawString(DataStore.Fonts["Arial"], "Yes", Yes.Location.ToVector2(), Color.White);
-            ScreenManager.SpriteBatch.DrawString(DataStore.Fonts["Arial"], "No", No.Location.ToVector2(), Color.White);
-            ScreenManager.SpriteBatch.End();
+            SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
+            spriteBatch.Begin();
+            spriteBatch.Draw(DataStore.Textures["Prompt"], Globals.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
+            spriteBatch.DrawString(DataStore.Fonts["Arial"], "Yes", Yes.Location.ToVector2(), Color.White);
+            spriteBatch.DrawString(DataStore.Fonts["Arial"], "No", No.Location.ToVector2(), Color.White);
+            spriteBatch.End();
         }
     }
 }

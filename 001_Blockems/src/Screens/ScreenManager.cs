@@ -71,9 +71,6 @@ namespace Blockems.Screens
                     screen.Draw(gameTime);
         }
 
-        /// <summary>
-        /// Whether a touch came down inside the area in this frame.
-        /// </summary>
         public bool Tapped(Rectangle area)
         {
             foreach (TouchLocation touch in Touches)

@@ -19,6 +19,7 @@ namespace Blockems.Screens
         Pad pushPad = new Pad { Type = PadType.Press, Center = new Vector2(710, 390), Outer = DataStore.Textures["push_pad"] };
         Animation player = new Animation(DataStore.Animations["character_walk_1"]);
         Dictionary<Block, Animation> growing = new Dictionary<Block, Animation>();
+        Matrix view, projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, 800 / 480f, 0.1f, 100);
 
         public GameplayScreen(ScreenManager screenManager, int number)
             : base(screenManager)
@@ -26,6 +27,7 @@ namespace Blockems.Screens
             Number = number;
             map = DataStore.Maps["Map" + number];
             Level = new Level(map);
+            view = Matrix.CreateLookAt(map.Pos + new Vector3(0, 6, 5), map.Pos, Vector3.Up);
         }
 
         static Animation Play(string name)
@@ -116,7 +118,7 @@ namespace Blockems.Screens
                 effect.TextureEnabled = texture != null;
                 effect.Texture = texture;
             }
-            model.Draw(world, Matrix.CreateLookAt(map.Pos + new Vector3(0, 6, 5), map.Pos, Vector3.Up), Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, 800 / 480f, 0.1f, 100));
+            model.Draw(world, view, projection);
         }
     }
 }

@@ -15,6 +15,7 @@ namespace Blockems.Tests
             TestGame.Run(() =>
             {
                 Assert.Equal(new[] { 5, 1, 24, 3, 25, 5 }, new[] { DataStore.Animations.Count, DataStore.Fonts.Count, DataStore.Maps.Count, DataStore.GameObjects.Count, DataStore.Textures.Count, DataStore.Sounds.Count });
+                Assert.Empty(DataStore.GameObjects["Player"].Children);
                 Assert.IsType<MenuScreen>(TestGame.Screens.Screens.Last());
             });
         }

@@ -18,7 +18,7 @@ namespace BlockemsData
         /// Returns a new list on each call, so changing the list does not change the stored
         /// children.
         /// </summary>
-        public List<GameObjectChildData> Children { get { return children.Values.ToList(); } }
+        public List<GameObjectChildData> Children { get { return children?.Values.ToList() ?? new List<GameObjectChildData>(); } }
 
         public GameObjectData(ContentManager content, string modelPath)
         {
@@ -76,7 +76,7 @@ namespace BlockemsData
         public Vector3 Rot;
         public Vector4 Scale;
         private Dictionary<string, GameObjectChildData> children;
-        public List<GameObjectChildData> Children { get { return children.Values.ToList(); } }
+        public List<GameObjectChildData> Children { get { return children?.Values.ToList() ?? new List<GameObjectChildData>(); } }
 
         /// <summary>
         /// Scale starts at zero on every component, not at one.

@@ -72,8 +72,7 @@ namespace BlockemsData
                         mapData.BlockData.Add(blockData);
                         break;
                     case 's':
-                        MapObjectData sceneData = new MapObjectData { Name = curLine[1], Pos = new Vector3(float.Parse(curLine[2], culture), float.Parse(curLine[3], culture), float.Parse(curLine[4], culture)) };
-                        mapData.SceneData.Add(sceneData);
+                        mapData.SceneData.Add(new MapObjectData { Name = curLine[1], Pos = new Vector3(float.Parse(curLine[2], culture), float.Parse(curLine[3], culture), float.Parse(curLine[4], culture)) });
                         break;
                     case 'c':
                         mapData.PlayerPos = new Vector3(float.Parse(curLine[1], culture), float.Parse(curLine[2], culture), float.Parse(curLine[3], culture));
